@@ -1,0 +1,9 @@
+using System.Windows.Forms;
+
+public sealed class ProgressImageColumn : DataGridViewImageColumn
+{
+    public ProgressImageColumn()
+    {
+        this.CellTemplate = new ProgressImageCell();
+    }
+}
