@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using Site_Video_Capture;
@@ -52,49 +51,7 @@ public sealed class AppSettings : ISerializable
                     Current = (AppSettings) formatter.Deserialize(stream);
                     foreach (DownloadEntry entry in Current.Entries)
                     {
-                        WebClient client = new WebClient();
-                        AttributeReader.ReadAttribute("Referrer", entry.Attributes);
-                        AttributeReader.ReadAttribute("Cookie", entry.Attributes);
-                        string referer = AttributeReader.ReadAttribute("Referer", entry.Attributes);
-                        string accept = AttributeReader.ReadAttribute("Accept", entry.Attributes);
-                        string userAgent = AttributeReader.ReadAttribute("User-Agent", entry.Attributes);
-                        string acceptEncoding = AttributeReader.ReadAttribute("Accept-Encoding", entry.Attributes);
-                        string acceptLanguage = AttributeReader.ReadAttribute("Accept-Language", entry.Attributes);
-                        string acceptCharset = AttributeReader.ReadAttribute("Accept-Charset", entry.Attributes);
-                        string cookie = AttributeReader.ReadAttribute("Cookie", entry.Attributes);
-                        if (referer != string.Empty)
-                        {
-                            client.Headers.Add(HttpRequestHeader.Referer, referer);
-                        }
-                        if (accept != string.Empty)
-                        {
-                            client.Headers.Add(HttpRequestHeader.Accept, accept);
-                        }
-                        if (userAgent != string.Empty)
-                        {
-                            client.Headers.Add(HttpRequestHeader.UserAgent, userAgent);
-                        }
-                        if (acceptEncoding != string.Empty)
-                        {
-                            client.Headers.Add(HttpRequestHeader.AcceptEncoding, acceptEncoding);
-                        }
-                        if (acceptLanguage != string.Empty)
-                        {
-                            client.Headers.Add(HttpRequestHeader.AcceptLanguage, acceptLanguage);
-                        }
-                        if (acceptCharset != string.Empty)
-                        {
-                            client.Headers.Add(HttpRequestHeader.AcceptCharset, acceptCharset);
-                        }
-                        if (cookie != string.Empty)
-                        {
-                            client.Headers.Add(HttpRequestHeader.Cookie, cookie);
-                        }
-                        client.Headers.Add("Accept-Encoding: identity");
-                        client.DownloadProgressChanged += DownloadRegistry.ProgressChangedHandler;
-                        client.DownloadFileCompleted += DownloadRegistry.CompletedHandler;
-                        entry.Tag = client;
-                        DownloadRegistry.GetDownloadList().Add(entry);
+                        DownloadRegistry.Add(entry);
                     }
                     Current.Entries.Clear();
                 }

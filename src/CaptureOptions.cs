@@ -1,0 +1,6 @@
+namespace Site_Video_Capture
+{
+    public sealed class CaptureOptions
+    {
+    }
+}
