@@ -295,11 +295,13 @@ public sealed class MimeTypesForm : Form
 	private void resetButton_Click(object sender, EventArgs e)
 	{
 		mimeGrid.Rows.Clear();
-		// This changes the shared settings at once, so Cancel does not undo a reset.
-		AppSettings.Current.MimeSettings.ResetToDefault();
-		foreach (MimeType _Type in AppSettings.Current.MimeSettings) {
+		// Only the grid shows the defaults; OK stores them and Cancel keeps the stored list.
+		MimeTypes _Defaults = new MimeTypes();
+		_Defaults.ResetToDefault();
+		foreach (MimeType _Type in _Defaults) {
 			AddRow(_Type);
 		}
+		UpdateRemoveButton();
 	}
 
 	private void okButton_Click(object sender, EventArgs e)
