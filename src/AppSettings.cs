@@ -80,8 +80,9 @@ public sealed class AppSettings : ISerializable
                 new BinaryFormatter().Serialize(stream, Current);
             }
         }
-        catch (Exception)
+        catch (Exception ex)
         {
+            System.Windows.Forms.MessageBox.Show("The settings and the download list could not be saved to " + ApplicationSettingsFilename + ": " + ex.Message);
         }
     }
 
