@@ -29,22 +29,26 @@ internal sealed class ProgressImageCell : DataGridViewImageCell
         {
             int paddingX = 4;
             int paddingY = 4;
-            int percent = (int) value;
+            int percent = value is int ? (int) value : 0;
             float fraction = ((float) percent) / 100f;
-            Brush brush = new SolidBrush(cellStyle.ForeColor);
-            base.Paint(g, clipBounds, cellBounds, rowIndex, cellState, value, formattedValue, errorText, cellStyle, advancedBorderStyle, paintParts & ~DataGridViewPaintParts.ContentForeground);
-            if (((double) fraction) > 0.0)
+            using (Brush brush = new SolidBrush(cellStyle.ForeColor))
+            using (Brush fill = new SolidBrush(Color.FromArgb(0xa3, 0xbd, 0xf2)))
+            using (Brush selection = new SolidBrush(cellStyle.SelectionForeColor))
             {
-                g.FillRectangle(new SolidBrush(Color.FromArgb(0xa3, 0xbd, 0xf2)), cellBounds.X + 2, cellBounds.Y + 2, Convert.ToInt32((float) (fraction * cellBounds.Width) - 4f), cellBounds.Height - 4);
-                g.DrawString(percent.ToString() + "%", cellStyle.Font, brush, (float) (cellBounds.X + paddingX), (float) (cellBounds.Y + paddingY));
-            }
-            else if (this.DataGridView.CurrentRow != null && this.DataGridView.CurrentRow.Index == rowIndex)
-            {
-                g.DrawString(percent.ToString() + "%", cellStyle.Font, new SolidBrush(cellStyle.SelectionForeColor), (float) (cellBounds.X + paddingX), (float) (cellBounds.Y + paddingY));
-            }
-            else
-            {
-                g.DrawString(percent.ToString() + "%", cellStyle.Font, brush, (float) (cellBounds.X + paddingX), (float) (cellBounds.Y + paddingY));
+                base.Paint(g, clipBounds, cellBounds, rowIndex, cellState, value, formattedValue, errorText, cellStyle, advancedBorderStyle, paintParts & ~DataGridViewPaintParts.ContentForeground);
+                if (((double) fraction) > 0.0)
+                {
+                    g.FillRectangle(fill, cellBounds.X + 2, cellBounds.Y + 2, Convert.ToInt32((float) (fraction * cellBounds.Width) - 4f), cellBounds.Height - 4);
+                    g.DrawString(percent.ToString() + "%", cellStyle.Font, brush, (float) (cellBounds.X + paddingX), (float) (cellBounds.Y + paddingY));
+                }
+                else if (this.DataGridView.CurrentRow != null && this.DataGridView.CurrentRow.Index == rowIndex)
+                {
+                    g.DrawString(percent.ToString() + "%", cellStyle.Font, selection, (float) (cellBounds.X + paddingX), (float) (cellBounds.Y + paddingY));
+                }
+                else
+                {
+                    g.DrawString(percent.ToString() + "%", cellStyle.Font, brush, (float) (cellBounds.X + paddingX), (float) (cellBounds.Y + paddingY));
+                }
             }
         }
         catch (Exception)
