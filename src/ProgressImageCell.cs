@@ -7,6 +7,7 @@ using System.Windows.Forms;
 internal sealed class ProgressImageCell : DataGridViewImageCell
 {
     private static Image emptyImage;
+    private static Brush fillBrush = new SolidBrush(Color.FromArgb(0xa3, 0xbd, 0xf2));
 
     static ProgressImageCell()
     {
@@ -32,13 +33,12 @@ internal sealed class ProgressImageCell : DataGridViewImageCell
             int percent = value is int ? (int) value : 0;
             float fraction = ((float) percent) / 100f;
             using (Brush brush = new SolidBrush(cellStyle.ForeColor))
-            using (Brush fill = new SolidBrush(Color.FromArgb(0xa3, 0xbd, 0xf2)))
             using (Brush selection = new SolidBrush(cellStyle.SelectionForeColor))
             {
                 base.Paint(g, clipBounds, cellBounds, rowIndex, cellState, value, formattedValue, errorText, cellStyle, advancedBorderStyle, paintParts & ~DataGridViewPaintParts.ContentForeground);
                 if (((double) fraction) > 0.0)
                 {
-                    g.FillRectangle(fill, cellBounds.X + 2, cellBounds.Y + 2, Convert.ToInt32((float) (fraction * cellBounds.Width) - 4f), cellBounds.Height - 4);
+                    g.FillRectangle(fillBrush, cellBounds.X + 2, cellBounds.Y + 2, Convert.ToInt32((float) (fraction * cellBounds.Width) - 4f), cellBounds.Height - 4);
                     g.DrawString(percent.ToString() + "%", cellStyle.Font, brush, (float) (cellBounds.X + paddingX), (float) (cellBounds.Y + paddingY));
                 }
                 else if (this.DataGridView.CurrentRow != null && this.DataGridView.CurrentRow.Index == rowIndex)
