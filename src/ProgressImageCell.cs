@@ -33,7 +33,6 @@ internal sealed class ProgressImageCell : DataGridViewImageCell
             int percent = value is int ? (int) value : 0;
             float fraction = ((float) percent) / 100f;
             using (Brush brush = new SolidBrush(cellStyle.ForeColor))
-            using (Brush selection = new SolidBrush(cellStyle.SelectionForeColor))
             {
                 base.Paint(g, clipBounds, cellBounds, rowIndex, cellState, value, formattedValue, errorText, cellStyle, advancedBorderStyle, paintParts & ~DataGridViewPaintParts.ContentForeground);
                 if (((double) fraction) > 0.0)
@@ -43,7 +42,10 @@ internal sealed class ProgressImageCell : DataGridViewImageCell
                 }
                 else if (this.DataGridView.CurrentRow != null && this.DataGridView.CurrentRow.Index == rowIndex)
                 {
-                    g.DrawString(percent.ToString() + "%", cellStyle.Font, selection, (float) (cellBounds.X + paddingX), (float) (cellBounds.Y + paddingY));
+                    using (Brush selection = new SolidBrush(cellStyle.SelectionForeColor))
+                    {
+                        g.DrawString(percent.ToString() + "%", cellStyle.Font, selection, (float) (cellBounds.X + paddingX), (float) (cellBounds.Y + paddingY));
+                    }
                 }
                 else
                 {
