@@ -45,11 +45,11 @@ public sealed partial class MainForm : Form
 
 	public MainForm()
 	{
-		ch();
-		ci();
+		InitializeComponent();
+		LoadSettings();
 	}
 
-	private void ch()
+	private void InitializeComponent()
 	{
 		label1 = new Label();
 		textBox1 = new TextBox();
@@ -184,7 +184,7 @@ public sealed partial class MainForm : Form
 		this.PerformLayout();
 	}
 
-	private void ci()
+	private void LoadSettings()
 	{
 		Text = Application.ProductName;
 		Icon = IconProvider.ni();
