@@ -260,10 +260,10 @@ public sealed class MimeTypesForm : Form
 	{
 		OptionsForm _Form = new OptionsForm();
 		if (DialogResult.OK == _Form.ShowDialog(this)) {
-			string type = _Form.np().Trim();
-			string extension = _Form.az().Trim();
-			string description = _Form.ba().Trim();
-			MimeTypeType fileType = _Form.nq();
+			string type = _Form.GetTypeText().Trim();
+			string extension = _Form.GetExtension().Trim();
+			string description = _Form.GetDescription().Trim();
+			MimeTypeType fileType = _Form.GetFileType();
 			MimeType mt = new MimeType(type, extension, description, fileType);
 			AddRow(mt);
 			UpdateRemoveButton();

@@ -33,22 +33,22 @@ public sealed partial class OptionsForm : Form
         base.Dispose(disposing);
     }
 
-    public string np()
+    public string GetTypeText()
     {
         return this.TextBox1.Text;
     }
 
-    public string az()
+    public string GetExtension()
     {
         return this.TextBox2.Text;
     }
 
-    public string ba()
+    public string GetDescription()
     {
         return this.TextBox3.Text;
     }
 
-    public MimeTypeType nq()
+    public MimeTypeType GetFileType()
     {
         return (MimeTypeType) this.ComboBox1.SelectedItem;
     }
