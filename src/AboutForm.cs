@@ -24,7 +24,7 @@ public sealed partial class AboutForm : Form
     private PictureBox PictureBox1;
     private GroupBox GroupBox3;
     private RichTextBox txtComment;
-    private Label label2Battery;
+    private Label lblRuntime;
 
     public AboutForm()
     {
@@ -59,7 +59,7 @@ public sealed partial class AboutForm : Form
         this.Label1.Text = product;
         this.Label2.Text = "Version " + assembly.GetName().Version;
         this.Label4.Text = ((AssemblyDescriptionAttribute) Attribute.GetCustomAttribute(assembly, typeof(AssemblyDescriptionAttribute))).Description;
-        this.label2Battery.Text = "Runtime " + Environment.Version;
+        this.lblRuntime.Text = "Runtime " + Environment.Version;
         this.Label3.Text = Path.GetFullPath("SettingsVCAP.bin");
         this.LinkLabel1.Text = AppSettings.Current.SaveFolder;
         this.LinkLabel3.Text = Path.GetDirectoryName(assembly.Location);
@@ -101,7 +101,7 @@ public sealed partial class AboutForm : Form
         this.PictureBox1 = new PictureBox();
         this.GroupBox3 = new GroupBox();
         this.txtComment = new RichTextBox();
-        this.label2Battery = new Label();
+        this.lblRuntime = new Label();
         this.GroupBox1.SuspendLayout();
         this.GroupBox2.SuspendLayout();
         this.GroupBox3.SuspendLayout();
@@ -116,8 +116,8 @@ public sealed partial class AboutForm : Form
         this.Label2.Size = new Size(332, 18);
         this.Label4.Location = new Point(56, 52);
         this.Label4.Size = new Size(332, 30);
-        this.label2Battery.Location = new Point(56, 84);
-        this.label2Battery.Size = new Size(332, 18);
+        this.lblRuntime.Location = new Point(56, 84);
+        this.lblRuntime.Size = new Size(332, 18);
         this.GroupBox1.Controls.Add(this.Label3);
         this.GroupBox1.Location = new Point(12, 106);
         this.GroupBox1.Size = new Size(376, 46);
@@ -168,7 +168,7 @@ public sealed partial class AboutForm : Form
         base.Controls.Add(this.Label1);
         base.Controls.Add(this.Label2);
         base.Controls.Add(this.Label4);
-        base.Controls.Add(this.label2Battery);
+        base.Controls.Add(this.lblRuntime);
         base.Controls.Add(this.GroupBox1);
         base.Controls.Add(this.GroupBox2);
         base.Controls.Add(this.cmdMore);
