@@ -238,7 +238,7 @@ public sealed class MimeTypesForm : Form
 	private void AddRow(MimeType mt)
 	{
 		DataGridViewRow _Row = new DataGridViewRow();
-		_Row.Tag = (object)mt;
+		_Row.Tag = mt;
 		DataGridViewTextBoxCell _Type = new DataGridViewTextBoxCell();
 		_Type.Value = mt.Type;
 		_Row.Cells.Add(_Type);

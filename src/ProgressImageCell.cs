@@ -31,25 +31,25 @@ internal sealed class ProgressImageCell : DataGridViewImageCell
             int paddingX = 4;
             int paddingY = 4;
             int percent = value is int ? (int) value : 0;
-            float fraction = ((float) percent) / 100f;
+            float fraction = percent / 100f;
             using (Brush brush = new SolidBrush(cellStyle.ForeColor))
             {
                 base.Paint(g, clipBounds, cellBounds, rowIndex, cellState, value, formattedValue, errorText, cellStyle, advancedBorderStyle, paintParts & ~DataGridViewPaintParts.ContentForeground);
-                if (((double) fraction) > 0.0)
+                if (fraction > 0f)
                 {
-                    g.FillRectangle(fillBrush, cellBounds.X + 2, cellBounds.Y + 2, Convert.ToInt32((float) (fraction * cellBounds.Width) - 4f), cellBounds.Height - 4);
-                    g.DrawString(percent.ToString() + "%", cellStyle.Font, brush, (float) (cellBounds.X + paddingX), (float) (cellBounds.Y + paddingY));
+                    g.FillRectangle(fillBrush, cellBounds.X + 2, cellBounds.Y + 2, Convert.ToInt32(fraction * cellBounds.Width - 4f), cellBounds.Height - 4);
+                    g.DrawString(percent.ToString() + "%", cellStyle.Font, brush, cellBounds.X + paddingX, cellBounds.Y + paddingY);
                 }
                 else if (this.DataGridView.CurrentRow != null && this.DataGridView.CurrentRow.Index == rowIndex)
                 {
                     using (Brush selection = new SolidBrush(cellStyle.SelectionForeColor))
                     {
-                        g.DrawString(percent.ToString() + "%", cellStyle.Font, selection, (float) (cellBounds.X + paddingX), (float) (cellBounds.Y + paddingY));
+                        g.DrawString(percent.ToString() + "%", cellStyle.Font, selection, cellBounds.X + paddingX, cellBounds.Y + paddingY);
                     }
                 }
                 else
                 {
-                    g.DrawString(percent.ToString() + "%", cellStyle.Font, brush, (float) (cellBounds.X + paddingX), (float) (cellBounds.Y + paddingY));
+                    g.DrawString(percent.ToString() + "%", cellStyle.Font, brush, cellBounds.X + paddingX, cellBounds.Y + paddingY);
                 }
             }
         }
