@@ -21,8 +21,6 @@ internal sealed partial class DownloadRegistry
     public static void Add(DownloadEntry entry)
     {
         WebClient client = new WebClient();
-        AttributeReader.ReadAttribute("Referrer", entry.Attributes);
-        AttributeReader.ReadAttribute("Cookie", entry.Attributes);
         string referer = AttributeReader.ReadAttribute("Referer", entry.Attributes);
         string accept = AttributeReader.ReadAttribute("Accept", entry.Attributes);
         string userAgent = AttributeReader.ReadAttribute("User-Agent", entry.Attributes);

@@ -14,8 +14,7 @@ public sealed class WebHelper
         HttpWebResponse response = (HttpWebResponse) request.GetResponse();
         using (StreamReader reader = new StreamReader(response.GetResponseStream()))
         {
-            string str = string.Empty;
-            str = reader.ReadToEnd();
+            string str = reader.ReadToEnd();
             response.Close();
             return str;
         }
