@@ -9,7 +9,7 @@ using Site_Video_Capture;
 public sealed class AppSettings : ISerializable
 {
     public MimeTypes MimeSettings = new MimeTypes();
-    public decimal SizeLimit = new decimal(200);
+    public decimal SizeLimit = 200m;
     public bool KeepHistory = true;
     public bool AllowDuplicates = true;
     public List<DownloadEntry> Entries = new List<DownloadEntry>();
