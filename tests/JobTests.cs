@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using Site_Video_Capture;
 using Xunit;
 
-// One test a job of ../shared/JOBS.md, each through the forms as the program joins them.
+// One test a job, each through the forms as the program joins them.
 public class JobTests
 {
     [Fact]
